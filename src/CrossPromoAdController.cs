@@ -14,6 +14,7 @@ public class CrossPromoAdController : MonoBehaviour {
 
 
 	GameObject interstitial;
+	CrossPromoAdModel interstitialModel;
 	bool isCachedInterstitial;
 
 	/// <summary>
@@ -38,14 +39,14 @@ public class CrossPromoAdController : MonoBehaviour {
 		return Input.deviceOrientation;
 	}
 	/// <summary>
-	/// Each call adds RefreshCrossPromo to every slot again, so calling this twice makes one click
-	/// refresh that slot twice.
+	/// RefreshCrossPromo is hooked once per slot, however often this is called.
 	/// </summary>
 	public void FetchCrossPromos()
 	{
 		for (int i = 0; i < adsList.Length; i++) 
 		{
 			adsList [ i ].SetAdData(ServerData.SharedInstance.GetSingleCrossPromoAd());
+			adsList[i].RefreshCrossAd -= RefreshCrossPromo;
 			adsList[i].RefreshCrossAd += RefreshCrossPromo;
 		}
 	}
@@ -61,11 +62,22 @@ public class CrossPromoAdController : MonoBehaviour {
 
 	/// <summary>
 	/// Requires a scene object tagged CrossPromoInterstitial to parent the new view. Calling again
-	/// replaces the reference without destroying the earlier instance.
+	/// removes the earlier view and releases its ad.
 	/// </summary>
 	public void CacheInterstitial()
 	{
+		if (interstitial != null)
+		{
+			if (interstitialModel != null)
+			{
+				interstitialModel.isShown = false;
+			}
+			DestroyImmediate (interstitial);
+			isCachedInterstitial = false;
+		}
+
 		CrossPromoAdModel model = ServerData.SharedInstance.GetSingleCrossPromoAd ();
+		interstitialModel = model;
 
 		if( Screen.orientation == ScreenOrientation.Landscape )
 		{

@@ -68,12 +68,11 @@ public class CrossPromoBannerAdView : MonoBehaviour {
 		WWW downloader = new WWW( adData.bannerImage );
 		yield return downloader;
 			
-		// Logging does not stop the coroutine; it still reaches isDone and builds a sprite from
-		// whatever texture the failed request gives.
+		// A failed download is logged and the silhouette stays.
 		if (downloader.error != null)
 		{
 			Debug.Log("Error : " + downloader.error);
-			yield return null;
+			yield break;
 		}
 		if (downloader.isDone)
 		{

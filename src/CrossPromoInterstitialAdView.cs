@@ -116,11 +116,11 @@ public class CrossPromoInterstitialAdView : MonoBehaviour {
 		
 		yield return downloader;
 
-		// As in the banner view, an error only logs and execution continues.
+		// As in the banner view, a failed download is logged and the view is not reported ready.
 		if (downloader.error != null)
 		{
 			Debug.Log("Error : " + downloader.error);
-			yield return null;
+			yield break;
 		}
 		if (downloader.isDone)
 		{
@@ -128,8 +128,7 @@ public class CrossPromoInterstitialAdView : MonoBehaviour {
 			image.sprite = Sprite.Create(tex, new Rect(0 , 0 , tex.width , tex.height) , Vector2.one * 0.5f );
 		}  
 
-		// Raised even after a failed download, so the controller marks the interstitial cached
-		// either way.
+		// Raised only after a successful download, so only then is the interstitial cached.
 		if ( OnInterstitialImageDownloaded != null )
 		{
 			OnInterstitialImageDownloaded();

@@ -57,7 +57,7 @@ public class CrossPromoMaskedAdView : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the silhouette while maskedImage loads; on error it logs and still builds a sprite.
+	/// Shows the silhouette while maskedImage loads; on error it logs and keeps the silhouette.
 	/// </summary>
 	IEnumerator DownloadImage() 
 	{
@@ -75,7 +75,7 @@ public class CrossPromoMaskedAdView : MonoBehaviour {
 		if (downloader.error != null)
 		{
 			Debug.Log("Error : " + downloader.error);
-			yield return null;
+			yield break;
 		}
 		if (downloader.isDone)
 		{

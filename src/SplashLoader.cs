@@ -33,8 +33,8 @@ public class SplashLoader : MonoBehaviour {
 
 	private void SetLevels()
 	{
-		// Levels are rerolled only when the stored date string differs from today's. "_Date" is
-		// read here but never written.
+		// Levels are rerolled only when the stored date string differs from today's, which is then
+		// stored, so they stay for the rest of the day.
 		if (PlayerPrefs.GetString ("_Date", string.Empty).Equals (System.DateTime.Now.Date.ToString ())) {
 		
 		} else {
@@ -45,6 +45,7 @@ public class SplashLoader : MonoBehaviour {
 				int rand = UnityEngine.Random.Range( i*6, (i+1)*6 );
 				PlayerPrefs.SetInt( "Level" + i , rand);
 			}
+			PlayerPrefs.SetString ("_Date", System.DateTime.Now.Date.ToString ());
 		}
 		PlayerPrefs.Save ();
 	}
