@@ -28,7 +28,12 @@ public abstract class Play : IDisposable
 		Host.Boot(null);
 	}
 
-	public void Dispose() { Engine.Out = Console.Out; }
+	/// <summary>No script may have thrown along the way.</summary>
+	public void Dispose()
+	{
+		Engine.Out = Console.Out;
+		Assert.DoesNotContain("Exception:", Output);
+	}
 
 	protected string Output { get { return output.ToString(); } }
 
@@ -42,6 +47,9 @@ public abstract class Play : IDisposable
 
 	/// <summary>From Splash through the skipped intro to the main menu.</summary>
 	protected void ToMainMenu() { Run("wait 3", "tap 500 400", "wait 1"); }
+
+	/// <summary>From Splash straight into a scene, as `load` does.</summary>
+	protected void Open(string scene) { Run("wait 3", "load " + scene, "wait 0.1"); }
 
 	protected static GameObject Find(string name) { return Engine.FindAny(name); }
 	protected static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
