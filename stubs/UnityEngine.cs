@@ -217,7 +217,15 @@ namespace UnityEngine
 		public static void Print(string line) { Out.WriteLine(line); }
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 		public static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.asset).ToList(); }
-		public static GameObject FindAny(string name) { return Live().FirstOrDefault(g => g.name == name); }
+		/// <summary>An object by name, or by path ("Parent/Child"), active or not.</summary>
+		public static GameObject FindAny(string path)
+		{
+			string[] names = path.Split('/');
+			GameObject g = Live().FirstOrDefault(o => o.name == names[0]);
+			foreach (string name in names.Skip(1))
+				g = g == null ? null : g.transform.children.Select(c => c.gameObject).FirstOrDefault(c => c.name == name);
+			return g;
+		}
 
 		/// <summary>Destroys every object and forgets the scenes, time and prefs, as a fresh start.</summary>
 		public static void Reset()
