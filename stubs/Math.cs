@@ -43,7 +43,12 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return worldRotation; }
-			set { Turn(value * Quaternion.Inverse(worldRotation), worldPosition); }
+			set
+			{
+				Quaternion delta = value * Quaternion.Inverse(worldRotation);
+				worldRotation = value;
+				foreach (Transform c in children) c.Turn(delta, worldPosition);
+			}
 		}
 		void Turn(Quaternion delta, Vector3 pivot)
 		{
@@ -125,7 +130,11 @@ namespace UnityEngine
 		{
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
-		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+		public static Quaternion Inverse(Quaternion q)
+		{
+			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
+			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+		}
 
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)

@@ -181,7 +181,7 @@ namespace UnityEngine
 		public bool playOnAwake = true;
 		public bool isPlaying;
 		void OnEnable() { if (playOnAwake && clip != null) Play(); }
-		void OnDisable() { isPlaying = false; }
+		void OnDisable() { if (isPlaying) Engine.Print("Sound stopped: " + clip.name + " (" + name + ")"); isPlaying = false; }
 		public void Play() { isPlaying = true; Engine.Print("Sound: " + (clip == null ? "none" : clip.name) + " (" + name + ")"); }
 		public void PlayOneShot(AudioClip sound) { Engine.Print("Sound: " + (sound == null ? "none" : sound.name) + " (" + name + ")"); }
 	}

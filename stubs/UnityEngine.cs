@@ -335,9 +335,10 @@ namespace UnityEngine
 			if (b.isEnabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "OnEnable");
 		}
 
-		internal static void Activation(GameObject g, bool nowActive)
+		/// <summary>Awake and OnEnable, or OnDisable, down the part of the tree whose activity changed.</summary>
+		internal static void Activation(GameObject g, bool nowActive, bool top = true)
 		{
-			if (!g.active) return;
+			if (!top && !g.active) return;
 			foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
 			{
 				if (nowActive) Awaken(b);
@@ -347,7 +348,7 @@ namespace UnityEngine
 					coroutines.ForEach(c => { if (c.owner == b) c.done = true; });
 				}
 			}
-			foreach (Transform child in g.transform.children.ToList()) Activation(child.gameObject, nowActive);
+			foreach (Transform child in g.transform.children.ToList()) Activation(child.gameObject, nowActive, false);
 		}
 
 		internal static void Destroy(Object o, float delay)
