@@ -59,7 +59,6 @@ namespace UnityEngine
 
 		public Vector3 forward { get { return worldRotation * Vector3.forward; } }
 		public Vector3 up { get { return worldRotation * Vector3.up; } }
-		public Vector3 right { get { return worldRotation * Vector3.right; } }
 		public void Rotate(Vector3 eulerAngles) { rotation = worldRotation * Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
@@ -70,7 +69,6 @@ namespace UnityEngine
 			if (newParent != null) newParent.children.Add(this);
 		}
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
@@ -187,15 +185,13 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
+		public const float Deg2Rad = (float)Math.PI / 180f;
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static float Abs(float v) { return Math.Abs(v); }
 	}
 
 	public struct Color
@@ -204,7 +200,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public static Color Lerp(Color x, Color y, float t)
 		{

@@ -88,7 +88,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public float mass = 1f, drag, angularDrag = 0.05f;
+		public float mass = 1f, drag;
 		public bool useGravity = true, isKinematic;
 		public Vector3 velocity;
 		Vector3 force;

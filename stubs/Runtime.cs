@@ -14,10 +14,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time, deltaTime, timeScale = 1f;
-		public static int frameCount;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, Backspace, Menu }
+	public enum KeyCode { None, Escape, Return, Space }
 	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
@@ -27,7 +26,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
-		static bool mouseDown, mouseUp;
+		static bool mouseDown;
 		public static Vector3 mousePosition;
 		public static int touchCount;
 		public static DeviceOrientation deviceOrientation = DeviceOrientation.LandscapeLeft;
@@ -35,13 +34,11 @@ namespace UnityEngine
 		public static void Tap(float x, float y) { mousePosition = new Vector3(x, y, 0); mouseDown = true; touchCount = 1; }
 		public static void Key(KeyCode key) { keysDown.Add(key); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		internal static void EndFrame()
 		{
-			mouseUp = mouseDown;
 			mouseDown = false;
 			touchCount = 0;
 			keysUp.Clear();
@@ -60,8 +57,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static int loadedLevel { get { return Engine.loadedLevel; } }
-		public static string loadedLevelName { get { return Engine.LevelName; } }
 		public static void LoadLevel(int index) { Engine.LoadLevel(index); }
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static AsyncOperation LoadLevelAsync(int index) { return Engine.LoadLevelAsync(index); }
@@ -109,7 +104,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static void DeleteAll() { values.Clear(); }
 
 		public static void Save()
 		{
@@ -136,7 +130,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 		public void SetTexture(string property, Texture texture) { textures[property] = texture; }
-		public Texture GetTexture(string property) { return textures.TryGetValue(property, out Texture t) ? t : null; }
 	}
 
 	public class Renderer : Component

@@ -56,7 +56,6 @@ namespace UnityEngine
 		internal void Attach(Component c) { c.gameObject = this; components.Add(c); }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public GameObject gameObject { get { return this; } }
 
 		public void SetActive(bool value)
 		{
@@ -87,11 +86,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-		public T GetComponentInChildren<T>()
-		{
-			T own = GetComponent<T>();
-			return own != null ? own : transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
-		}
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -125,7 +119,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
@@ -155,9 +148,7 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)Engine.Send(this, method)); }
-		public void StopAllCoroutines() { Engine.coroutines.ForEach(c => { if (c.owner == this) c.done = true; }); }
 		public void Invoke(string method, float time) { Engine.invokes.Add(new Engine.Call { owner = this, method = method, at = Time.time + time }); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -212,7 +203,6 @@ namespace UnityEngine
 		static int deferring;
 		static int? nextLevel;
 		static AsyncOperation loading;
-		internal static int loadedLevel;
 
 		public static void Print(string line) { Out.WriteLine(line); }
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
@@ -233,7 +223,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToList()) if (g.transform.parent == null) DestroyNow(g);
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); scenes.Clear(); waking.Clear();
 			nextLevel = null; loading = null; deferring = 0;
-			Time.time = 0f; Time.timeScale = 1f; Time.frameCount = 0;
+			Time.time = 0f; Time.timeScale = 1f;
 			Resources.assets.Clear();
 			PlayerPrefs.Load(null);
 			Physics.touching.Clear();
@@ -266,19 +256,16 @@ namespace UnityEngine
 		{
 			if (index < 0 || index >= scenes.Count) { Debug.LogError("Level " + index + " is not in the build"); return; }
 			foreach (GameObject g in Live()) if (g.transform.parent == null && !g.keep) DestroyNow(g);
-			loadedLevel = index;
 			Print("Scene loaded: " + scenes[index].Key + " (" + index + ")");
 			Build(scenes[index].Value);
 			foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(false)) Send(b, "OnLevelWasLoaded", index);
 		}
-		internal static string LevelName { get { return scenes.Count > loadedLevel ? scenes[loadedLevel].Key : ""; } }
 
 		/// <summary>Runs one frame: Start, FixedUpdate, physics, Update, invokes, coroutines, OnGUI.</summary>
 		public static void Frame()
 		{
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(true))
 				if (!b.started && b.isEnabled) { b.started = true; Send(b, "Start"); }
 			foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(true)) Send(b, "FixedUpdate");
