@@ -267,10 +267,10 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(true))
-				if (!b.started && b.isEnabled) { b.started = true; Send(b, "Start"); }
-			foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(true)) Send(b, "FixedUpdate");
+				if (!b.started) { b.started = true; Send(b, "Start"); }
+			Each("FixedUpdate");
 			Physics.Step(Time.deltaTime);
-			foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(true)) if (b.started) Send(b, "Update");
+			Each("Update");
 			foreach (Call c in invokes.Where(c => c.at <= Time.time).ToList())
 			{
 				invokes.Remove(c);
@@ -278,7 +278,7 @@ namespace UnityEngine
 			}
 			foreach (Coroutine c in coroutines.ToList()) Resume(c);
 			coroutines.RemoveAll(c => c.done);
-			foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(true)) Send(b, "OnGUI");
+			Each("OnGUI");
 			foreach (var d in doomed.Where(d => d.Value <= Time.time).ToList()) { doomed.Remove(d); DestroyNow(d.Key); }
 			Input.EndFrame();
 			if (loading != null)
@@ -287,6 +287,13 @@ namespace UnityEngine
 				if (loading.progress >= 0.9f && loading.allowSceneActivation) { nextLevel = loading.level; loading.progress = 1f; loading.isDone = true; loading = null; }
 			}
 			if (nextLevel.HasValue) { int level = nextLevel.Value; nextLevel = null; Open(level); }
+		}
+
+		/// <summary>Sends a message to every started script that is still live when its turn comes.</summary>
+		static void Each(string message)
+		{
+			foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(true))
+				if (b.started && b.isEnabled && b.gameObject.activeInHierarchy) Send(b, message);
 		}
 
 		public static void Run(float seconds)
