@@ -20,6 +20,8 @@ public class GUIController : MonoBehaviour
 		treeCollision = false;
 		resume = true;
 		KilledAnimals = 0;
+		// The last run's hit name would kill the creature of that name in this run.
+		Weapon.objhittedname = null;
 
 		// Each equipped accessory absorbs one tree crash; TreeCollider spends the copy in "access_".
 		string accessories = PlayerPrefs.GetString("access");

@@ -122,6 +122,17 @@ public class GamePlayTests : Play
 	}
 
 	[Fact]
+	public void ANewRunForgetsTheLastRunsKill()
+	{
+		Open("GamePlay");
+		Run("wait 3.2");
+		Assert.Equal("Zombie2", Weapon.objhittedname);
+		Run("load GamePlay", "wait 0.5");
+		Assert.Equal(0, GUIController.KilledAnimals);
+		Assert.True(Find("Zombie2").GetComponent<Collider>().enabled);
+	}
+
+	[Fact]
 	public void ACollisionBasedExplosiveGoesOffWhenItHitsSomething()
 	{
 		Open("GamePlay");
