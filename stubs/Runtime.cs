@@ -219,7 +219,7 @@ namespace UnityEngine
 		{
 			if (assets.TryGetValue(path, out Object o)) return o as T;
 			if (typeof(T) == typeof(GameObject)) return null;
-			T blank = typeof(T) == typeof(Texture2D) ? (T)(Object)new Texture2D(1, 1) : (T)Activator.CreateInstance(typeof(T));
+			T blank = (T)Activator.CreateInstance(typeof(T));
 			blank.name = path;
 			return blank;
 		}
