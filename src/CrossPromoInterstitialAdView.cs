@@ -80,12 +80,12 @@ public class CrossPromoInterstitialAdView : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Close button: releases the ad and restores the NGUI root children, but opens no link. It
-	/// reads adData without a null check.
+	/// Close button: releases the ad, if any, and restores the NGUI root children, but opens no
+	/// link.
 	/// </summary>
 	public void OnCrossClicked()
 	{
-		adData.isShown = false;
+		if (adData != null) adData.isShown = false;
 		foreach (Transform t in FindObjectOfType<UIRoot>().transform) 
 		{
 			NGUITools.SetActive(t.gameObject , true);

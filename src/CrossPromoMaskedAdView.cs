@@ -29,14 +29,14 @@ public class CrossPromoMaskedAdView : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The download starts before the label is set. adData.name is read here with no null check,
-	/// unlike the coroutine.
+	/// The download starts before the label is set. With no ad the label is left as it was,
+	/// as the coroutine leaves the image.
 	/// </summary>
 	public void SetAdData( CrossPromoAdModel model )
 	{
 		this.adData = model;
 		StartCoroutine( DownloadImage() );
-		name.text = adData.name;
+		if (adData != null) name.text = adData.name;
 
 	}
 

@@ -222,4 +222,18 @@ public class OfflineAdsTests : Play
 		Assert.DoesNotContain(" shown", Output);
 		Assert.Null(Find("InterstitialLandscape(Clone)"));
 	}
+
+	[Fact]
+	public void WithNoAdLeftMaskedHooksEverySlotAndCloseRemovesTheEmptyInterstitial()
+	{
+		ToMainMenu();
+		Run("tap 50 518", "tap 50 718", "tap 50 618");
+		foreach (string slot in new[] { "Masked0", "Masked1", "Masked2" })
+			Assert.NotNull(Find(slot).GetComponent<CrossPromoMaskedAdView>().RefreshCrossAd);
+		GameObject shownAd = Find("InterstitialLandscape(Clone)");
+		Find("MainMenu").SetActive(false);
+		shownAd.SendMessage("OnCrossClicked");
+		Assert.True(Active("MainMenu"));
+		Assert.True(shownAd == null);
+	}
 }
