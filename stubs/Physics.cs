@@ -199,7 +199,7 @@ namespace UnityEngine
 		static void Tell(Collider target, string message, object arg)
 		{
 			if (target.destroyed || !target.gameObject.activeInHierarchy) return;
-			foreach (MonoBehaviour b in target.gameObject.components.OfType<MonoBehaviour>().ToList()) Engine.Send(b, message, arg);
+			target.gameObject.SendMessage(message, arg);
 		}
 	}
 }
