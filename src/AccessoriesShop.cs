@@ -70,7 +70,7 @@ public class AccessoriesShop : MonoBehaviour
 				{
 								cash = PlayerPrefs.GetInt ("cash");
 								m_cashText.text = cash.ToString ();
-								NGUITools.SetActive (m_PreviousBtn, false);
+								NGUITools.SetActive (m_PreviousBtn, no > 1);
 								UpdatePurchasableItem ();
 				
 								InAppUIController.OnCashPurchasedSuccess += UpdateCashOnProductPurchased;

@@ -67,12 +67,18 @@ public class AdsManager : MonoBehaviour, IRevMobListener
 
     void Start()
     {
-        // Only the first instance is stored in _instance and kept across scene loads.
+        // Only the first instance is stored in _instance and kept across scene loads; a later
+        // copy destroys itself before it starts any SDK.
         if (_instance == null)
         {
             _instance = this;
 
             DontDestroyOnLoad(gameObject);
+        }
+        else
+        {
+            DestroyImmediate(gameObject);
+            return;
         }
 
         CacheCrossPromoInterstitial();
@@ -84,9 +90,15 @@ public class AdsManager : MonoBehaviour, IRevMobListener
         }
         , gameObject.name);
 
+#if UNITY_ANDROID
         admobBanner = admobBannerAndroid;
         admobInterstitial = admobInterstitialAndroid;
         unityAds = unityAdsAndroid;
+#else
+        admobBanner = admobBannerIOS;
+        admobInterstitial = admobInterstitialIOS;
+        unityAds = unityAdsIOS;
+#endif
 
         if (UnityEngine.Advertisements.Advertisement.isSupported)
         {

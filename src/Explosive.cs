@@ -12,6 +12,7 @@ public class Explosive : MonoBehaviour {
 	public int force,damage;
 	public float blastRadius;
 	public float lifeTime = 3f;
+	bool detonated;
 
 	void Start () {
 		// Always scheduled, so collision- and detonator-based explosives also go off after
@@ -30,6 +31,9 @@ public class Explosive : MonoBehaviour {
 	}
 	
 	public void Detonate(){
+		// Destroy waits for the frame's end, so a second collision before then must not blast again.
+		if(detonated) return;
+		detonated = true;
 		Collider[] colliders = Physics.OverlapSphere(transform.position,blastRadius);
 		foreach(Collider col in colliders){
 			if(col.GetComponent<Health>())

@@ -35,7 +35,6 @@ public class SceneFadeInOut : MonoBehaviour {
 			}
 			else
 			{
-				endStarting = false;
 				StartScene();
 			}
 		}

@@ -56,6 +56,7 @@ public class SettingsController : MonoBehaviour
 		
 		if(PlayerPrefs.GetInt("Movement", 0) == 1)
 		{
+			NGUITools.SetActive(m_selectTilt, false);
 			NGUITools.SetActive(m_tiltSelected, true);
 			NGUITools.SetActive(m_selectTouch, true);
 			NGUITools.SetActive(m_touchSelected, false);
@@ -64,6 +65,7 @@ public class SettingsController : MonoBehaviour
 		if(PlayerPrefs.GetInt("Movement", 0) == 2)
 		{
 			NGUITools.SetActive(m_selectTilt, true);
+			NGUITools.SetActive(m_selectTouch, false);
 			NGUITools.SetActive(m_touchSelected, true);
 			NGUITools.SetActive(m_tiltSelected, false);
 		}

@@ -86,7 +86,7 @@ public class WeaponShop : MonoBehaviour {
 		cash = PlayerPrefs.GetInt("cash");
 		m_cashText.text = cash.ToString();
 
-		NGUITools.SetActive(m_PreviousBtn, false);
+		NGUITools.SetActive(m_PreviousBtn, no > 1);
 
 		UpdatePurchasableItem();
 

@@ -136,8 +136,8 @@ public class Zombie_Controller : MonoBehaviour {
 					{
 						audio.PlayOneShot(dogsound);
 						soundmode = false;
+						StartCoroutine(waitforend());
 					}
-					StartCoroutine(waitforend());
 				}
 			
 			if(!attackmode)
@@ -174,7 +174,7 @@ public class Zombie_Controller : MonoBehaviour {
 						}
 						
 						//left
-						if(Physics.Raycast(forward, leftDir, out hit, 1f))
+						if(!attackmode && Physics.Raycast(forward, leftDir, out hit, 1f))
 						{
 							Debug.DrawRay(forward, leftDir, Color.red);
 							
@@ -185,7 +185,7 @@ public class Zombie_Controller : MonoBehaviour {
 						}
 						
 						//right
-						if(Physics.Raycast(forward, rightDir, out hit, 1f))
+						if(!attackmode && Physics.Raycast(forward, rightDir, out hit, 1f))
 						{
 							Debug.DrawRay(forward, rightDir, Color.red);
 							

@@ -113,8 +113,8 @@ public class Zombie_Dog : MonoBehaviour {
 				{
 					audio.PlayOneShot(dogsound);
 					soundmode = false;
+					StartCoroutine(waitforend());
 				}
-				StartCoroutine(waitforend());
 			}
 			
 			if(!attackmode)
@@ -155,7 +155,7 @@ public class Zombie_Dog : MonoBehaviour {
 							}
 							
 							//left
-							if(Physics.Raycast(forward, leftDir, out hit, 1f))
+							if(!attackmode && Physics.Raycast(forward, leftDir, out hit, 1f))
 							{
 								Debug.DrawRay(forward, leftDir, Color.red);
 								
@@ -166,7 +166,7 @@ public class Zombie_Dog : MonoBehaviour {
 							}
 							
 							//right
-							if(Physics.Raycast(forward, rightDir, out hit, 1f))
+							if(!attackmode && Physics.Raycast(forward, rightDir, out hit, 1f))
 							{
 								Debug.DrawRay(forward, rightDir, Color.red);
 								
@@ -196,7 +196,7 @@ public class Zombie_Dog : MonoBehaviour {
 							}
 							
 							//left
-							if(Physics.Raycast(forward, leftDir, out hit, 1f))
+							if(!attackmode && Physics.Raycast(forward, leftDir, out hit, 1f))
 							{
 								Debug.DrawRay(forward, leftDir, Color.red);
 								
@@ -207,7 +207,7 @@ public class Zombie_Dog : MonoBehaviour {
 							}
 							
 							//right
-							if(Physics.Raycast(forward, rightDir, out hit, 1f))
+							if(!attackmode && Physics.Raycast(forward, rightDir, out hit, 1f))
 							{
 								Debug.DrawRay(forward, rightDir, Color.red);
 								

@@ -73,6 +73,10 @@ public class AdsTests : Play
 		Assert.True(Ads.ShowVideoAds());
 		Assert.Contains("Analytics: Ads {RewardedVideo: UnityAds, Target Platform: Android}", Output);
 		Assert.Equal(new[] { 80, 80 }, rewards);
+		Run("load Splash", "wait 3");
+		Prefer(Server.rewardedVideoPreference, AdsSDK.CHARTBOOST);
+		Assert.True(Ads.ShowVideoAds());
+		Assert.Equal(new[] { 80, 80, 80 }, rewards);
 	}
 
 	[Fact]

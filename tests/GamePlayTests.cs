@@ -59,6 +59,8 @@ public class GamePlayTests : Play
 		Assert.Contains("Sound: player-death", said);
 		Assert.Equal(1, Count("DeadBody(Clone)"));
 		Assert.True(GUIController.treeCollision);
+		Run("wait 3");
+		Assert.True(GUIController.missionfailed);
 	}
 
 	[Fact]
@@ -69,7 +71,8 @@ public class GamePlayTests : Play
 		string said = Run("wait 10");
 		Assert.Contains("Dog1 animation: attack_04", said);
 		Assert.Contains("Sound: dog-attack (Dog1)", said);
-		Assert.True(Count("Blood(Clone)") > 0);
+		Assert.Equal(1, Count("Blood(Clone)"));
+		Assert.Equal(101f, At("Blood(Clone)").z, 1);
 		Assert.False(Active("Player"));
 		Assert.Contains("Sound stopped: running", said);
 		Assert.Equal(0, PlayerPrefs.GetInt("startrunning"));
@@ -87,6 +90,16 @@ public class GamePlayTests : Play
 		Assert.True(Active("MainMenu"));
 		Assert.Equal("HIGH SCORE: 100", Text("HighScore"));
 		Assert.Equal(PlayerPrefs.GetInt("TotalKills").ToString(), Text("Kills"));
+	}
+
+	[Fact]
+	public void AZombieThatCatchesThePlayerBleedsOnceWhereItBit()
+	{
+		Open("GamePlay");
+		Run("move Player 3 0 50", "wait 3");
+		Assert.False(Active("Player"));
+		Assert.Equal(1, Count("Blood(Clone)"));
+		Assert.Equal(51f, At("Blood(Clone)").z, 1);
 	}
 
 	[Fact]

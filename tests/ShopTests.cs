@@ -61,6 +61,10 @@ public class ShopTests : Play
 		Assert.False(Active("Previous"));
 		Run("press WeaponShop OnNextItemPressed", "press WeaponShop OnNextItemPressed", "press WeaponShop OnNextItemPressed");
 		Assert.True(Active("minigun") && !Active("rifle") && !Active("Next") && Active("Previous"));
+		GameObject shop = Find("WeaponShop");
+		shop.SetActive(false);
+		shop.SetActive(true);
+		Assert.True(Active("minigun") && !Active("Next") && Active("Previous"));
 		Run("press WeaponShop OnPreviousItemPressed", "press WeaponShop OnPreviousItemPressed", "press WeaponShop OnPreviousItemPressed");
 		Assert.True(Active("singlepistol") && Active("Next") && !Active("Previous"));
 	}
@@ -121,6 +125,10 @@ public class ShopTests : Play
 		Assert.Equal("hjs", PlayerPrefs.GetString("access"));
 		Assert.Equal(500, PlayerPrefs.GetInt("cash"));
 		Assert.False(Active("Next"));
+		GameObject shop = Find("AccessShop");
+		shop.SetActive(false);
+		shop.SetActive(true);
+		Assert.True(Active("shoes") && !Active("Next") && Active("Previous"));
 	}
 
 	[Fact]
@@ -142,10 +150,10 @@ public class ShopTests : Play
 		Assert.True(Active("SelectTilt") && Active("SelectTouch") && !Active("TiltSelected") && !Active("TouchSelected"));
 		Run("press Settings OnTiltButtonPressed");
 		Assert.Equal(1, PlayerPrefs.GetInt("Movement"));
-		Assert.True(Active("TiltSelected") && !Active("TouchSelected"));
+		Assert.True(Active("TiltSelected") && !Active("TouchSelected") && !Active("SelectTilt"));
 		Run("press Settings OnTouchButtonPressed");
 		Assert.Equal(2, PlayerPrefs.GetInt("Movement"));
-		Assert.True(Active("TouchSelected") && !Active("TiltSelected"));
+		Assert.True(Active("TouchSelected") && !Active("TiltSelected") && !Active("SelectTouch") && Active("SelectTilt"));
 		Assert.DoesNotContain("Scene loaded", Run("press Settings OnBackButtonPressed", "wait 0.9"));
 		Assert.Contains("Scene loaded: Menu (1)", Run("wait 0.2"));
 		Run("wait 0.1");
