@@ -52,7 +52,7 @@ public class AdsManager : MonoBehaviour, IRevMobListener
 
     private RevMob revmob;
     private RevMobFullscreen revmobFullScreen;
-    private bool isRevmodFullScreenReady = false;
+    private bool isRevmobFullScreenReady = false;
 
     private string admobBanner;
     private string admobInterstitial;
@@ -167,10 +167,10 @@ public class AdsManager : MonoBehaviour, IRevMobListener
                 case AdsSDK.REVMOB:
                     // RevMob is ready only after AdDidReceive reports "Fullscreen". The flag is
                     // cleared when used, so each received ad is shown at most once.
-                    if (isRevmodFullScreenReady)
+                    if (isRevmobFullScreenReady)
                     {
                         revmob.ShowFullscreen();
-                        isRevmodFullScreenReady = false;
+                        isRevmobFullScreenReady = false;
                         isAdPlayed = true;
                     }
                     if(revmob != null)
@@ -344,7 +344,7 @@ public class AdsManager : MonoBehaviour, IRevMobListener
         {
             // FindObjectOfType returns null when no UIRoot exists, so a UIRoot must be present.
             // Every direct child of it is hidden before the ad.
-            foreach (Transform child in FindObjectOfType<UIRoot>().transform.transform)
+            foreach (Transform child in FindObjectOfType<UIRoot>().transform)
             {
                 NGUITools.SetActive(child.gameObject, false);
             }
@@ -434,7 +434,7 @@ public class AdsManager : MonoBehaviour, IRevMobListener
         // Only the "Fullscreen" type marks a RevMob interstitial ready for ShowInterstitialAds.
         if(revMobAdType.Equals("Fullscreen"))
         {
-            isRevmodFullScreenReady = true;
+            isRevmobFullScreenReady = true;
         }
         Debug.Log("Ad did receive. : " + revMobAdType);
     }
