@@ -117,13 +117,12 @@ public class Analytics : MonoBehaviour
 
   public void OwnCustomEvent(string eventName, string key, System.Object value)
 	{
-		string customEvent = eventName;
         // Each event carries exactly one key and value.
         var eventData = new Dictionary<string, object>() {
 			{ key , value}
 		};
 
-        UnityAnalytics.CustomEvent(customEvent, eventData); 
+        UnityAnalytics.CustomEvent(eventName, eventData); 
 	}
 
 	#endregion
